@@ -1,0 +1,11 @@
+using UnityEngine;
+public class MobileOnly : MonoBehaviour
+{
+	/// <summary>
+	/// Always keeps its object active. This pairs with PCOnly.
+	/// </summary>
+	private void Awake()
+	{
+		gameObject.SetActive (true);
+	}
+}

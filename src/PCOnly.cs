@@ -1,0 +1,11 @@
+using UnityEngine;
+public class PCOnly : MonoBehaviour
+{
+	/// <summary>
+	/// Always deactivates its own object.
+	/// </summary>
+	private void Awake()
+	{
+		gameObject.SetActive(false);
+	}
+}
