@@ -10,7 +10,7 @@ using UnityEngine.AI;
 /// Sleep.
 /// </summary>
 [RequireComponent(typeof(NavMeshAgent))]
-public class MiraController : MonoBehaviour
+public class MiraController : MonsterController
 {
 	public Transform raycastOrigin;
 	[SerializeField][Tooltip("Layers to test when raycasting by monster")]
@@ -139,6 +139,21 @@ public class MiraController : MonoBehaviour
     {
         miraSpeedFactor = 1.5f;
         MessageKit.removeObserver(11, msg_SpeedUpMira);
+    }
+
+    public override void Die()
+    {
+        msg_TurnOffMira();
+    }
+
+    public override bool IsSleeping()
+    {
+        return state == State.Inactive || state == State.Sleep;
+    }
+
+    public override bool IsMaterializing()
+    {
+        return state == State.Materialize;
     }
 
     void msg_TurnOffMira()

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HighlightActiveListElement : MonoBehaviour
+{
+    [SerializeField] private GameObject highlight;
+
+    public void Highlight(bool on)
+    {
+        highlight.SetActive(on);
+    }
+}

@@ -1,0 +1,7 @@
+public class InboxManager : WindowSingleton<InboxManager>
+{
+	protected override string WindowName
+	{
+		get { return "Inbox"; }
+	}
+}

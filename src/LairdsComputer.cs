@@ -1,0 +1,7 @@
+public class LairdsComputer : WindowSingleton<LairdsComputer>
+{
+	protected override string WindowName
+	{
+		get { return "LairdsComputer"; }
+	}
+}

@@ -1,0 +1,7 @@
+public class OptionsManager : WindowSingleton<OptionsManager>
+{
+	protected override string WindowName
+	{
+		get { return "Options"; }
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// MessageKit message ids for what the player has destroyed. TransmissionTower counts message 8.
+/// </summary>
+public static class PlayerMessages
+{
+    public const int TransmissionGeneratorDestroyed = 8;
+    public const int TurretDestoyed = 49;
+}

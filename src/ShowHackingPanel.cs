@@ -1,0 +1,7 @@
+public class ShowHackingPanel : WindowSingleton<ShowHackingPanel>
+{
+	protected override string WindowName
+	{
+		get { return "MatchSignalMinigame"; }
+	}
+}

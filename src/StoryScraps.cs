@@ -1,0 +1,7 @@
+public class StoryScraps : WindowSingleton<StoryScraps>
+{
+	protected override string WindowName
+	{
+		get { return "StoryScraps"; }
+	}
+}

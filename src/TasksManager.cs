@@ -1,0 +1,7 @@
+public class TasksManager : WindowSingleton<TasksManager>
+{
+	protected override string WindowName
+	{
+		get { return "Task"; }
+	}
+}
