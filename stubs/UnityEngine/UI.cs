@@ -50,7 +50,15 @@ namespace UnityEngine.UI
     public class Button : Behaviour
     {
         public bool interactable = true;
-        public readonly Events.UnityEvent onClick = new Events.UnityEvent();
+        public Events.UnityEvent onClick = new Events.UnityEvent();
+
+        // A clone gets its own click event: listeners added at run time are not copied.
+        internal override Component Copy()
+        {
+            var copy = (Button)base.Copy();
+            copy.onClick = new Events.UnityEvent();
+            return copy;
+        }
     }
 
     public class ScrollRect : Behaviour
