@@ -36,7 +36,7 @@ public class ExplosiveTrapBulletTime : MonoBehaviour
 
         yield return Utils.GetDelay(0.3f);
 
-        while (Time.timeScale <= 1)
+        while (Time.timeScale < 1)
         {
             vp_TimeUtility.FadeTimeScale(1f, 0.1f);
             yield return null;
