@@ -19,9 +19,8 @@ public class PlaySoundWhenTriggered : MonoBehaviour
 
 	public void StopSound()
 	{
-		// Stops only the "FX" group on this transform, whatever groupName is set to, and then
-		// disables the trigger for good.
-		MasterAudio.StopSoundGroupOfTransform(this.gameObject.transform,"FX");
+		// Stops this trigger's group on this transform, and then disables the trigger for good.
+		MasterAudio.StopSoundGroupOfTransform(this.gameObject.transform,this.groupName);
 
 		this.gameObject.SetActive(false);
 	}
