@@ -55,13 +55,13 @@ public class DoorSLK : MonoBehaviour {
 	}
 	IEnumerator WaitToClose(){
 		yield return Utils.GetDelay(waitTime);
-        // Cleared before waiting, so OpenDoor can start a new opening while a close is pending.
-        isOpen = false;
         // Checked every 3 s, so closing can start up to 3 s after canBeClosed becomes true.
         while (!canBeClosed)
         {
             yield return Utils.GetDelay(3f);
         }
+        // Cleared as the door starts closing, so OpenDoor can open it again from then on.
+        isOpen = false;
         // Tweens from 0 to translateValue, moving the door from endlocalPos back toward its start.
         OTween.ValueTo(gameObject, ease, 0f, translateValue, easeTime, 0, "StartClose", "UpdateCloseDoor", "EndClose");
         MasterAudio.PlaySound3DAtTransform("FX", gameObject.transform, 1, null, 0f, "doorOpen");
