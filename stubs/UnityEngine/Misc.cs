@@ -92,10 +92,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None,
-        Escape,
-        Return,
-        Space,
-        Tab
+        Escape
     }
 
     public static class Input
