@@ -4,19 +4,17 @@ using System.Collections.Generic;
 
 namespace Prime31.MessageKit
 {
-    public static class MessageKit
+    // The observers of each message id, for MessageKit and MessageKit<T>.
+    internal sealed class ObserverTable<D> where D : Delegate
     {
-        private static readonly Dictionary<int, List<Action>> table = new Dictionary<int, List<Action>>();
+        private readonly Dictionary<int, List<D>> table = new Dictionary<int, List<D>>();
 
-        // The Clear of every MessageKit<T> in use.
-        internal static readonly List<Action> typedClears = new List<Action>();
-
-        public static void addObserver(int messageType, Action handler)
+        public void Add(int messageType, D handler)
         {
-            List<Action> list;
+            List<D> list;
             if (!table.TryGetValue(messageType, out list))
             {
-                list = new List<Action>();
+                list = new List<D>();
                 table.Add(messageType, list);
             }
             if (!list.Contains(handler))
@@ -25,9 +23,9 @@ namespace Prime31.MessageKit
             }
         }
 
-        public static void removeObserver(int messageType, Action handler)
+        public void Remove(int messageType, D handler)
         {
-            List<Action> list;
+            List<D> list;
             if (table.TryGetValue(messageType, out list))
             {
                 list.Remove(handler);
@@ -35,25 +33,53 @@ namespace Prime31.MessageKit
         }
 
         // Calls the observers in the order they were added; one removed during the post is skipped.
-        public static void post(int messageType)
+        public void Post(int messageType, Action<D> call)
         {
-            List<Action> list;
+            List<D> list;
             if (!table.TryGetValue(messageType, out list))
             {
                 return;
             }
-            foreach (Action handler in list.ToArray())
+            foreach (D handler in list.ToArray())
             {
                 if (list.Contains(handler))
                 {
-                    handler();
+                    call(handler);
                 }
             }
         }
 
-        internal static void Clear()
+        public void Clear()
         {
             table.Clear();
+        }
+    }
+
+    public static class MessageKit
+    {
+        private static readonly ObserverTable<Action> observers = new ObserverTable<Action>();
+
+        // The Clear of every MessageKit<T> in use.
+        internal static readonly List<Action> typedClears = new List<Action>();
+
+        public static void addObserver(int messageType, Action handler)
+        {
+            observers.Add(messageType, handler);
+        }
+
+        public static void removeObserver(int messageType, Action handler)
+        {
+            observers.Remove(messageType, handler);
+        }
+
+        public static void post(int messageType)
+        {
+            observers.Post(messageType, handler => handler());
+        }
+
+        internal static void Clear()
+        {
+            observers.Clear();
             foreach (Action clear in typedClears.ToArray())
             {
                 clear();
@@ -63,55 +89,26 @@ namespace Prime31.MessageKit
 
     public static class MessageKit<T>
     {
-        private static readonly Dictionary<int, List<Action<T>>> table = new Dictionary<int, List<Action<T>>>();
+        private static readonly ObserverTable<Action<T>> observers = new ObserverTable<Action<T>>();
 
         static MessageKit()
         {
-            MessageKit.typedClears.Add(Clear);
+            MessageKit.typedClears.Add(observers.Clear);
         }
 
         public static void addObserver(int messageType, Action<T> handler)
         {
-            List<Action<T>> list;
-            if (!table.TryGetValue(messageType, out list))
-            {
-                list = new List<Action<T>>();
-                table.Add(messageType, list);
-            }
-            if (!list.Contains(handler))
-            {
-                list.Add(handler);
-            }
+            observers.Add(messageType, handler);
         }
 
         public static void removeObserver(int messageType, Action<T> handler)
         {
-            List<Action<T>> list;
-            if (table.TryGetValue(messageType, out list))
-            {
-                list.Remove(handler);
-            }
+            observers.Remove(messageType, handler);
         }
 
         public static void post(int messageType, T param)
         {
-            List<Action<T>> list;
-            if (!table.TryGetValue(messageType, out list))
-            {
-                return;
-            }
-            foreach (Action<T> handler in list.ToArray())
-            {
-                if (list.Contains(handler))
-                {
-                    handler(param);
-                }
-            }
-        }
-
-        internal static void Clear()
-        {
-            table.Clear();
+            observers.Post(messageType, handler => handler(param));
         }
     }
 }

@@ -34,7 +34,7 @@ public class vp_DamageHandler : MonoBehaviour
     // Takes the damage while enabled, active and alive; at or below 0 health the object dies.
     public virtual void Damage(vp_DamageInfo damageInfo)
     {
-        if (!enabled || !gameObject.activeInHierarchy || CurrentHealth <= 0f)
+        if (!enabled || !gameObject.activeInHierarchy || !IsAlive)
         {
             return;
         }
@@ -43,6 +43,11 @@ public class vp_DamageHandler : MonoBehaviour
         {
             Die();
         }
+    }
+
+    protected virtual bool IsAlive
+    {
+        get { return CurrentHealth > 0f; }
     }
 
     public void Damage(float damage)
@@ -96,32 +101,14 @@ public class vp_FPPlayerDamageHandler : vp_DamageHandler
     }
 
     // No damage while dead; otherwise health may fall from any value, 0 included, to death.
-    public override void Damage(vp_DamageInfo damageInfo)
+    protected override bool IsAlive
     {
-        if (m_Player == null)
-        {
-            base.Damage(damageInfo);
-            return;
-        }
-        if (!enabled || !gameObject.activeInHierarchy || m_Player.Dead.Active)
-        {
-            return;
-        }
-        CurrentHealth -= damageInfo.Damage;
-        if (CurrentHealth <= 0f)
-        {
-            Die();
-        }
+        get { return !m_Player.Dead.Active; }
     }
 
     // The player does not disappear: the Dead activity starts.
     public override void Die()
     {
-        if (m_Player == null)
-        {
-            base.Die();
-            return;
-        }
         m_Player.Dead.Start();
     }
 }

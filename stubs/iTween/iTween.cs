@@ -14,14 +14,9 @@ public class iTween : MonoBehaviour
     {
     }
 
-    // Pairs of key and value; an odd count is an error and gives null.
+    // Pairs of key and value.
     public static Hashtable Hash(params object[] args)
     {
-        if (args.Length % 2 != 0)
-        {
-            Debug.LogError("iTween.Hash needs an even number of arguments");
-            return null;
-        }
         var hash = new Hashtable();
         for (int i = 0; i < args.Length; i += 2)
         {
@@ -44,11 +39,17 @@ public class iTween : MonoBehaviour
         return args.ContainsKey(key) ? Convert.ToSingle(args[key]) : fallback;
     }
 
+    // The part of the turn done so far, 0 to 1.
+    private float Progress()
+    {
+        return m_Time > 0f ? Mathf.Clamp01(m_Elapsed / m_Time) : 1f;
+    }
+
     private void Update()
     {
-        float done = m_Time > 0f ? Mathf.Clamp01(m_Elapsed / m_Time) : 1f;
+        float done = Progress();
         m_Elapsed += Time.deltaTime;
-        float now = m_Time > 0f ? Mathf.Clamp01(m_Elapsed / m_Time) : 1f;
+        float now = Progress();
         transform.Rotate(m_Amount * (now - done));
         if (now >= 1f)
         {
