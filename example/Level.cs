@@ -70,6 +70,7 @@ public class Level
         GameObject narratorWindow = Child(level.Root, "Narrator");
         narratorWindow.AddComponent<Animator>();
         GameObject narratorText = Child(narratorWindow, "Text");
+        narratorText.SetActive(false);
         level.NarratorText = narratorText.AddComponent<Text>();
         MyQueue queue = managers.AddComponent<MyQueue>();
         Set(queue, "narratorWindow", narratorWindow);
@@ -91,7 +92,7 @@ public class Level
         CloseButton(Window<QuitToMenuConfirmation>(level.Root));
         CloseButton(Window<MissionFailedManager>(level.Root));
         MinimapManager minimap = CloseButton(Window<MinimapManager>(level.Root));
-        Set(minimap, "minimap", Child(minimap.gameObject, "Map").AddComponent<Minimap>());
+        Set(minimap, "minimap", minimap.transform.GetChild(0).gameObject.AddComponent<Minimap>());
         Upgrades(level.Root);
 
         GameObject countdown = Child(level.Root, "Countdown");

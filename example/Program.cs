@@ -25,13 +25,13 @@ public static class Program
 
         Frames(12f);
         Print("tap", "exit panel");
-        level.Proceed.Interact();
+        Host.PressMouse(level.Proceed.GetComponent<Collider>());
         Frames(3f);
         Print("tap", "terminal");
-        level.Terminal.Interact();
+        Host.PressMouse(level.Terminal.GetComponent<Collider>());
         Frames(13f);
         Print("tap", "exit panel");
-        level.Proceed.Interact();
+        Host.PressMouse(level.Proceed.GetComponent<Collider>());
         Frames(4f);
         Print("energy", energy.ToString("0.00"));
     }

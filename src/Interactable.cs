@@ -1,8 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Something the player taps. Only one interaction runs at a time, across all interactables: it
-/// lasts from the tap until InteractionEnd, which the interactable or WindowsManager.Close calls.
+/// Something the player taps. The engine sends the tap as OnMouseDown, only while the object's
+/// collider is enabled, so an interactable that disables its collider cannot be used again. Only
+/// one interaction runs at a time, across all interactables: it lasts from the tap until
+/// InteractionEnd, which the interactable or WindowsManager.Close calls.
 /// </summary>
 public abstract class Interactable : MonoBehaviour
 {
@@ -10,7 +12,7 @@ public abstract class Interactable : MonoBehaviour
 
 	public abstract void Clicked();
 
-	public void Interact()
+	private void OnMouseDown()
 	{
 		if (isInteracting)
 		{

@@ -141,9 +141,15 @@ public class MiraController : MonsterController
         MessageKit.removeObserver(11, msg_SpeedUpMira);
     }
 
+    /// <summary>
+    /// Turns her off as message 33 does, and for good: the detector reads her as asleep, and her
+    /// disabled collider hurts nobody.
+    /// </summary>
     public override void Die()
     {
         msg_TurnOffMira();
+        state = State.Inactive;
+        coll.enabled = false;
     }
 
     public override bool IsSleeping()

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A window that WindowsManager closes by name. Show opens it through WindowsManager, which closes
-/// every other window first; Close only fades it out, as MenuManager.Close does.
+/// every other window first; CloseWindow closes it there and fades it out, and Close only fades it
+/// out, as MenuManager's do.
 /// </summary>
 public abstract class WindowSingleton<T> : CustomSingleton<T> where T : MonoBehaviour
 {
@@ -24,6 +25,13 @@ public abstract class WindowSingleton<T> : CustomSingleton<T> where T : MonoBeha
 		CustomSingleton<WindowsManager>.Instance.Show(this.WindowName);
 		this.mainTransition.TriggerTransition();
 		this.isOpen = true;
+	}
+
+	public void CloseWindow()
+	{
+		CustomSingleton<WindowsManager>.Instance.Close();
+
+		this.Close();
 	}
 
 	public void Close()

@@ -52,15 +52,7 @@ public class CloakTurretBulletTests : GameTest
         return go;
     }
 
-    // The crosshair's target, as the level gives it.
-    class Targeting : MonoBehaviour
-    {
-        public GameObject Target;
-        void OnEnable() => GetComponent<vp_FPPlayerEventHandler>().Register(this);
-        GameObject OnValue_TargetedGameObject { get { return Target; } set { } }
-    }
-
-    void Target(GameObject go) => level.Player.AddComponent<Targeting>().Target = go;
+    void Aim(GameObject go) => level.Camera.transform.LookAt(go.transform);
 
     void Turret(Level l)
     {
@@ -171,7 +163,7 @@ public class CloakTurretBulletTests : GameTest
         Trigger(range, level.Handler);
         Assert.Equal(e - 0.1f, Energy, 4);
         Assert.True(Played("Shot"));
-        Target(tur);
+        Aim(tur);
         for (int i = 0; i < 2; i++)
         {
             Spawn<vp_TargetedBullet>();
@@ -209,15 +201,28 @@ public class CloakTurretBulletTests : GameTest
     }
 
     [Fact]
-    public void TargetedBulletHitsTheTargetOrMisses()
+    public void TargetedBulletHitsWhatThePlayerAimsAtOrMisses()
     {
         Start();
-        var health = new GameObject("Target").AddComponent<vp_DamageHandler>();
-        health.MaxHealth = health.CurrentHealth = 3;
-        Assert.False(Spawn<vp_TargetedBullet>());
-        Assert.Equal(3f, health.CurrentHealth);
-        Target(health.gameObject);
+        GameObject Put(Vector3 p, float health)
+        {
+            var go = new GameObject();
+            go.transform.position = p;
+            go.AddComponent<Collider>();
+            if (health > 0) go.AddComponent<vp_DamageHandler>().CurrentHealth = health;
+            return go;
+        }
+        GameObject c = Put(new Vector3(0, 0, 5), 3), d = Put(new Vector3(5, 0, 0), 1), wall = Put(new Vector3(-5, 0, 0), 0);
+        Aim(c);
         Spawn<vp_TargetedBullet>();
-        Assert.Equal(2f, health.CurrentHealth);
+        Spawn<vp_TargetedBullet>();
+        Aim(d);
+        Spawn<vp_TargetedBullet>();
+        Assert.Equal((1f, 0f, false), (c.GetComponent<vp_DamageHandler>().CurrentHealth, d.GetComponent<vp_DamageHandler>().CurrentHealth, d.activeSelf));
+        Aim(wall);
+        Assert.False(Spawn<vp_TargetedBullet>());
+        level.Camera.transform.rotation = Quaternion.Euler(-90, 0, 0);
+        Assert.False(Spawn<vp_TargetedBullet>());
+        Assert.Empty(Host.Errors);
     }
 }

@@ -105,12 +105,15 @@ public class MonsterPatrolDoorTests : GameTest
 	public void TurnedOffOrShotMiraFadesForGood(bool shot)
 	{
 		MiraController m = Mira(Node);
-		Until(() => Count("Mira") > 0);
-		if (shot) m.GetComponent<vp_DamageHandler>().Damage(0.1f); else MessageKit.post(33);
+		Until(() => m.GetComponent<Animator>().Triggers.Contains("charge"));
+		if (shot) m.GetComponent<vp_DamageHandler>().Damage(0.05f); else MessageKit.post(33);
+		int beeps = Count("Success");
 		Host.Run(40f);
 		Assert.Equal(0f, Shader.GetGlobalFloat("_MiraTransparency"));
 		Assert.Equal(1, Count("Mira"));
 		Assert.DoesNotContain(MasterAudio.Playing, p => p.GroupName == "Mira");
+		// Killed, she is silent to the detector, and her collider meets no one.
+		if (shot) Assert.Equal((beeps, false), (Count("Success"), m.GetComponent<Collider>().enabled));
 	}
 
 	[Fact]

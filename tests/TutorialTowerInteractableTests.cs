@@ -13,8 +13,7 @@ public class TutorialTowerInteractableTests : GameTest
 
     void Count(int id) => MessageKit.addObserver(id, () => n++);
 
-    // A player's tap: its ray meets only enabled colliders, then Interact().
-    static void Tap(Interactable i) { if (i.GetComponent<Collider>().enabled) i.Interact(); }
+    static void Tap(Interactable i) => Host.PressMouse(i.GetComponent<Collider>());
 
     static bool On(Component c, int child) => c.transform.GetChild(child).gameObject.activeSelf;
 
@@ -163,6 +162,11 @@ public class TutorialTowerInteractableTests : GameTest
         Level.Set(panel, "redDoor", door);
         Count(GlobalMessages.WaterPoweredOff);
         Go();
+        Tap(panel);
+        Assert.True(Keyboard.Instance.IsOpen() && door.enabled && !panel.gameObject.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        Keyboard.Instance.CloseWindow();
+        Assert.Equal((1f, CursorLockMode.Locked), (Time.timeScale, Cursor.lockState));
         Tap(chamber);
         Tap(valve);
         Host.Run(1.1f);
@@ -172,20 +176,21 @@ public class TutorialTowerInteractableTests : GameTest
         level.Handler.Health.Set(0f);
         Host.Run(0.1f);
         Assert.Equal((chamber.transform.position, 1f), (level.Player.transform.position, Energy));
-        Tap(panel);
-        Assert.True(Keyboard.Instance.IsOpen() && door.enabled && !panel.gameObject.activeSelf);
     }
 
-    [Theory, InlineData(0), InlineData(1), InlineData(2)]
-    public void TerminalValveAndChamberWorkOnce(int which)
+    [Theory, InlineData(0), InlineData(1), InlineData(2), InlineData(3)]
+    public void TerminalValveChamberAndExitWorkOnce(int which)
     {
-        Interactable it = new Interactable[] { level.Terminal, MakeValve(), Chamber() }[which];
+        Interactable it = new Interactable[] { level.Terminal, MakeValve(), Chamber(), level.Proceed }[which];
         Count(22);
         Count(GlobalMessages.WaterPoweredOff);
+        MessageKit<string>.addObserver(15, t => n++);
         Go();
+        if (which == 3) { Tap(level.Terminal); n = 0; }
         Tap(it);
         Host.Run(1.5f);
         Tap(it);
+        Host.Run(0.6f);
         Assert.Equal(1, n + DarkTonic.MasterAudio.MasterAudio.Played.Count(p => p.VariationName == "beep"));
         Assert.False(On(it, 0));
     }

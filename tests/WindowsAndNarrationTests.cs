@@ -40,18 +40,20 @@ public class WindowsAndNarrationTests : GameTest
     [Fact]
     public void QueuedLinesPlayInTurnWithSoundTintAndLog()
     {
-        Narrate(Narrator.JARVIS_NOT_ENOUGH_ENERGY, Narrator.MIRA_YOUR_BODY);
-        Host.Run(1.6f);
-        Assert.Equal("Not enough energy.", Narration);
-        Assert.Equal(Color.cyan, level.NarratorText.color);
+        Narrate(Narrator.MIRA_YOUR_BODY, Narrator.JARVIS_NOT_ENOUGH_ENERGY);
+        Host.Run(0.4f);
+        Assert.Null(Narration);
+        Host.Run(1.2f);
+        Assert.Equal("Your body makes you weak, Prime.", Narration);
+        Assert.Equal(Color.red, level.NarratorText.color);
         Assert.Single(MasterAudio.Played);
         Host.Run(2f);
         Assert.Null(Narration);
         Host.Run(3f);
-        Assert.Equal("Your body makes you weak, Prime.", Narration);
-        Assert.Equal(Color.red, level.NarratorText.color);
-        Assert.Equal("JARVIS: Not enough energy.\nMIRA: Your body makes you weak, Prime.\n", level.LogText.text);
-        Assert.Equal(new[] { "NotEnoughEnergy", "MiraYourBody" }, MasterAudio.Played.Select(s => s.VariationName));
+        Assert.Equal("Not enough energy.", Narration);
+        Assert.Equal(Color.cyan, level.NarratorText.color);
+        Assert.Equal("MIRA: Your body makes you weak, Prime.\nJARVIS: Not enough energy.\n", level.LogText.text);
+        Assert.Equal(new[] { "MiraYourBody", "NotEnoughEnergy" }, MasterAudio.Played.Select(s => s.VariationName));
         Assert.Empty(Host.Errors);
     }
 
@@ -136,12 +138,19 @@ public class WindowsAndNarrationTests : GameTest
     }
 
     [Fact]
-    public void OpeningAnyWindowClosesTheOneOpen()
+    public void OpeningAnyWindowClosesTheOneOpenAndEachClosesBackToPlay()
     {
         Start();
         Component[] windows = { MenuManager.Instance, MinimapManager.Instance, QuitToMenuConfirmation.Instance, LogManager.Instance,
             OptionsManager.Instance, StoryScraps.Instance, InboxManager.Instance, Keyboard.Instance, LairdsComputer.Instance,
             ShowHackingPanel.Instance, TasksManager.Instance, UpgradesManager.Instance, MissionFailedManager.Instance };
+        foreach (Component w in windows.SkipLast(1))
+        {
+            Call(w, "Show");
+            Call(w, "CloseWindow");
+            Assert.False((bool)Call(w, "IsOpen") || Shown(w));
+            Assert.Equal((1f, CursorLockMode.Locked), (Time.timeScale, Cursor.lockState));
+        }
         foreach (Component w in windows)
         {
             Call(w, "Show");
@@ -184,5 +193,8 @@ public class WindowsAndNarrationTests : GameTest
         map.Toggle();
         Assert.False(map.IsOpen() || Shown(map));
         Assert.Equal(1f, Time.timeScale);
+        Host.Run(1.1f);
+        map.Toggle();
+        Assert.NotNull(Object.FindObjectOfType<Minimap>());
     }
 }
