@@ -18,6 +18,10 @@ public class Charger : MonoBehaviour {
         MessageKit.addObserver(Events.FastCharger, UpgradeFastCharger);
         sb = new StringBuilder(7);
     }
+
+    private void OnDestroy() {
+        MessageKit.removeObserver(Events.FastCharger, UpgradeFastCharger);
+    }
     
     private void Start () {
         player = CustomSingleton<PlayerManager>.Instance.playerHandler;

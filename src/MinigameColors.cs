@@ -42,7 +42,8 @@ public class MinigameColors : CustomSingleton<MinigameColors>
 		this.colors.Add(Color.black);
 
 		this.mat = gameObject.GetComponent<MeshRenderer>().material;
-		// Each call starts another Blink loop on top of any one already running.
+		// A new call replaces the Blink loop already running.
+		StopAllCoroutines();
 		StartCoroutine(Blink());
 
 	}

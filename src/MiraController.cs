@@ -101,6 +101,15 @@ public class MiraController : MonsterController
         StartCoroutine(MainLoop());
 	}
 
+    private void OnDestroy()
+    {
+        MessageKit.removeObserver(27, msg_ActivateMira);
+        MessageKit.removeObserver(11, msg_SpeedUpMira);
+        MessageKit.removeObserver(33, msg_TurnOffMira);
+        MessageKit.removeObserver(10, msg_MiraEndingSequence);
+        MessageKit<float>.removeObserver(46, msg_MiraDistortion);
+    }
+
     private void OnTriggerEnter(Collider other)
     {
         if (other.CompareTag("Player"))
@@ -109,7 +118,7 @@ public class MiraController : MonsterController
             // DoDeMaterialize.
             if (!wasPlayerHit)
             {
-                playerDamageHandler.Damage(0.2f);
+                playerDamageHandler.Damage(damageInfo);
                 wasPlayerHit = true;
             }
         }

@@ -10,6 +10,10 @@ public class RedAreaAccessControl : Interactable {
 		MessageKit.addObserver(28 , this.BioAccessGranted);
 	}
 
+	private void OnDestroy () {
+		MessageKit.removeObserver(28 , this.BioAccessGranted);
+	}
+
 	public override void Clicked()
 	{
 		CustomSingleton<Keyboard>.Instance.StartBioHacking();

@@ -31,6 +31,12 @@ public class ShotsCostEnergy : MonoBehaviour
 			MessageKit.addObserver ((int)EventID.efficientWeaponUnlocked, UpgradeEfficientWeapon);
 	}
 	
+	void OnDestroy ()
+	{
+		MessageKit.removeObserver ((int)EventID.cheaperWeaponUnlocked, UpgradeCheaperWeapon);
+		MessageKit.removeObserver ((int)EventID.efficientWeaponUnlocked, UpgradeEfficientWeapon);
+	}
+
 	private void UpgradeCheaperWeapon ()
 	{
 		shotCost -= 0.05f;

@@ -18,6 +18,12 @@ public class TransmissionTower : MonoBehaviour
         MessageKit.addObserver(14, ChangeTicker);
     }
 
+    void OnDestroy()
+    {
+        MessageKit.removeObserver(8, GeneratorDestroyed);
+        MessageKit.removeObserver(14, ChangeTicker);
+    }
+
     void Start()
     {
         // Every "Radar"-tagged object is hidden first, then generatorsToDestroy of them are

@@ -15,6 +15,11 @@ public class TurnOnWhenBlackout : MonoBehaviour
         MessageKit.addObserver(GlobalMessages.Blackout,TurnOn);
     }
 
+    private void OnDestroy()
+    {
+        MessageKit.removeObserver(GlobalMessages.Blackout, TurnOn);
+    }
+
     /// <summary>
     /// Only the first blackout while not destroyed switches the camera on; afterwards this
     /// unsubscribes, so later blackouts do nothing.

@@ -31,6 +31,11 @@ public class TutorialProceed : Interactable
         MessageKit.addObserver(22, TerminalHacked);
     }
 
+    void OnDestroy()
+    {
+        MessageKit.removeObserver(22, TerminalHacked);
+    }
+
     void Start()
     {
         coll = GetComponent<Collider>();

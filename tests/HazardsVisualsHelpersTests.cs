@@ -61,16 +61,17 @@ public class HazardsVisualsHelpersTests : GameTest
         Assert.Equal((0, false), (MasterAudio.Playing.Count, sound.gameObject.activeSelf));
     }
 
-    [Theory, InlineData(false), InlineData(true)]
-    public void BlackoutTurnsTheLaserOnOnceAndNeverWhenDestroyed(bool destroyed)
+    [Theory, InlineData(false, false), InlineData(true, false), InlineData(false, true)]
+    public void BlackoutTurnsTheLaserOnOnceAndNeverWhenDestroyed(bool destroyed, bool removed)
     {
         var laser = Add<LaserCamera>("Laser");
         var turnOn = laser.gameObject.AddComponent<TurnOnWhenBlackout>();
         Level.Set(turnOn, "laserCamera", laser);
         turnOn.isDestroyed = destroyed;
         laser.enabled = false; Go(); Host.Step();
+        if (removed) Object.Destroy(turnOn);
         MessageKit.post(GlobalMessages.Blackout);
-        Assert.Equal(!destroyed, laser.enabled);
+        Assert.Equal(!destroyed && !removed, laser.enabled);
         laser.enabled = false; MessageKit.post(GlobalMessages.Blackout);
         Assert.False(laser.enabled);
     }
@@ -133,7 +134,12 @@ public class HazardsVisualsHelpersTests : GameTest
         MinigameColors.Instance.SetColors(new List<string> { "BLU", "XYZ", "BIO" });
         var seen = new List<Color>();
         for (int i = 0; i < 4; i++, Host.Run(1f)) seen.Add(mesh.material.color);
-        Assert.Equal(new[] { new Color(0, 0, 1), new Color(1, 0, 0), Color.black, new Color(0, 0, 1) }, seen);
+        Host.Run(0.5f);
+        MinigameColors.Instance.SetColors(new List<string> { "COM" }); // a new round replaces the old blinking
+        for (int i = 0; i < 2; i++, Host.Run(1f)) seen.Add(mesh.material.color);
+        Host.Run(0.6f);
+        seen.Add(mesh.material.color);
+        Assert.Equal(new[] { new Color(0, 0, 1), new Color(1, 0, 0), Color.black, new Color(0, 0, 1), new Color(0, 1, 0), Color.black, new Color(0, 1, 0) }, seen);
     }
 
     [Fact]

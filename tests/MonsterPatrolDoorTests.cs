@@ -129,6 +129,9 @@ public class MonsterPatrolDoorTests : GameTest
 		Host.Run(3.1f);
 		Assert.Contains("ending_sequence", m.GetComponent<Animator>().Triggers);
 		Assert.True(m.GetComponentInChildren<Camera>().enabled && At(Away, m));
+		UnityEngine.Object.Destroy(m.gameObject);
+		MessageKit<float>.post(46, 1f); // a destroyed Mira no longer answers
+		Assert.Equal((1, 0f), (Count("ElectricZap"), Shader.GetGlobalFloat("_MiraDistortion")));
 	}
 
 	[Theory, InlineData(false), InlineData(true)]

@@ -117,6 +117,9 @@ public class TutorialTowerInteractableTests : GameTest
         shown[1].Die();
         shown[2].Die();
         Assert.Equal((1, TaskSummary.FIND_AND_DESTROY_MIRA), (n, Task));
+        Object.Destroy(Object.FindObjectOfType<TransmissionTower>().gameObject);
+        MessageKit.post(14); // a destroyed tower no longer answers
+        Assert.Equal(TaskSummary.FIND_AND_DESTROY_MIRA, Task);
     }
 
     [Fact]

@@ -51,6 +51,10 @@ namespace UnityEngine
                     Host.Send(b, "OnDisable");
                 }
                 Host.StopCoroutines(c);
+                if (c is Behaviour woken && woken.awoken)
+                {
+                    Host.Send(woken, "OnDestroy");
+                }
                 c.gameObject.components.Remove(c);
                 c.destroyed = true;
             }
@@ -226,6 +230,10 @@ namespace UnityEngine
             }
             foreach (Component c in this.components)
             {
+                if (c is Behaviour b && b.awoken)
+                {
+                    Host.Send(b, "OnDestroy");
+                }
                 c.destroyed = true;
             }
             this.destroyed = true;
