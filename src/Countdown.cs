@@ -23,7 +23,7 @@ internal class Countdown : MonoBehaviour
     {
         if (m_Timer.Active)
         {
-            label.text = vp_TimeUtility2.TimeToString(m_Timer.DurationLeft, false, true, true, false, true, false, ':');
+            label.text = vp_TimeUtility.TimeToString(m_Timer.DurationLeft, false, true, true, false, true, false, ':');
             if (!audioSource.isPlaying)
             {
                 audioSource.Play();
@@ -31,10 +31,10 @@ internal class Countdown : MonoBehaviour
 
             // The blip plays once for every change in the seconds value of the timer's Duration.
             // m_LastSecond starts at 0, so no blip plays while that value is 0.
-            if (m_LastSecond != vp_TimeUtility2.TimeToUnits(m_Timer.Duration).seconds)
+            if (m_LastSecond != vp_TimeUtility.TimeToUnits(m_Timer.Duration).seconds)
             {
                 audioSource.PlayOneShot(m_BlipSound);
-                m_LastSecond = vp_TimeUtility2.TimeToUnits(m_Timer.Duration).seconds;
+                m_LastSecond = vp_TimeUtility.TimeToUnits(m_Timer.Duration).seconds;
             }
         }
     }
