@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lightmap;
 
 /// <summary>
 /// Blends the normal fog look with the cloak, hit and fadeout effects each frame and writes the

@@ -2,9 +2,6 @@ using UnityEngine;
 
 using Prime31.MessageKit;
 
-
-using vp_nameSpaceMap;
-
 // Use this to let shots consume energy.
 public class ShotsCostEnergy : MonoBehaviour
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-
-using vp_nameSpaceMap;
-
 public class vp_RecededBullet : vp_FXBullet
 {
 		float recedeFactor = 0.35f;

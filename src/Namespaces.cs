@@ -1,8 +1,0 @@
-// Namespaces that some scripts import but that hold nothing these scripts use.
-namespace vp_nameSpaceMap
-{
-}
-
-namespace Lightmap
-{
-}
