@@ -91,7 +91,7 @@ public class PayByHealth : MonoBehaviour
         var curHealth = playerHandler.Health.Get();
         if (Utils.Approximately(maxHealth, curHealth, 0.001f))
         {
-            MessageKit<string>.post(15, "Fully charged");
+            MessageKit<string>.post(Events.CenterText, "Fully charged");
             return false;
         }
 

@@ -14,13 +14,13 @@ public class TransmissionTower : MonoBehaviour
 
     void Awake()
     {
-        MessageKit.addObserver(8, GeneratorDestroyed);
+        MessageKit.addObserver(PlayerMessages.TransmissionGeneratorDestroyed, GeneratorDestroyed);
         MessageKit.addObserver(14, ChangeTicker);
     }
 
     void OnDestroy()
     {
-        MessageKit.removeObserver(8, GeneratorDestroyed);
+        MessageKit.removeObserver(PlayerMessages.TransmissionGeneratorDestroyed, GeneratorDestroyed);
         MessageKit.removeObserver(14, ChangeTicker);
     }
 
@@ -68,7 +68,7 @@ public class TransmissionTower : MonoBehaviour
         // even if more generators report afterwards.
         if (currentlyDestroyedGenerators >= generatorsToDestroy)
         {
-            MessageKit.removeObserver(8, GeneratorDestroyed);
+            MessageKit.removeObserver(PlayerMessages.TransmissionGeneratorDestroyed, GeneratorDestroyed);
             TaskManager.Instance.SetNewTask(TaskSummary.FIND_AND_DESTROY_MIRA);
             MessageKit.post(9);
             MyQueue.Instance.addToQueue(Narrator.MIRA_THEY_SENT_YOU);

@@ -65,7 +65,7 @@ public class TutorialProceed : Interactable
         }
         else
         {
-            MessageKit<string>.post(15, "Recalibrate access terminal to continue");
+            MessageKit<string>.post(Events.CenterText, "Recalibrate access terminal to continue");
         }
 
         InteractionEnd();
@@ -78,7 +78,7 @@ public class TutorialProceed : Interactable
     IEnumerator QuitTutorial()
     {
         yield return Utils.GetDelay(0.5f);
-        MessageKit<string>.post(15, "Deploying MIRA PRIME avatar to mission site");
+        MessageKit<string>.post(Events.CenterText, "Deploying MIRA PRIME avatar to mission site");
         yield return Utils.GetDelay(2f);
         AchievementsManager.Instance.AchievementTutorial();
 

@@ -222,7 +222,7 @@ public class UpgradesManager : CustomSingleton<UpgradesManager>
             PlayerPrefs.SetInt("upgradesFastCharger", 1);
             if (!inMenu)
             {
-                MessageKit.post(39);
+                MessageKit.post(Events.FastCharger);
             }
         } else if (upgrade.GetLabel() == "Phase-independent capacitors")
         {
@@ -244,7 +244,7 @@ public class UpgradesManager : CustomSingleton<UpgradesManager>
             PlayerPrefs.SetInt("cheaperWeapon", 1);
             if (!inMenu)
             {
-                MessageKit.post(40);
+                MessageKit.post((int)EventID.cheaperWeaponUnlocked);
             }
         } else if (upgrade.GetLabel() == "Quantum hacking module")
         {

@@ -80,7 +80,7 @@ public class TutorialTowerInteractableTests : GameTest
     public void ProceedOnlyHintsBeforeTheHack()
     {
         string shown = null;
-        MessageKit<string>.addObserver(15, t => shown = t);
+        MessageKit<string>.addObserver(Events.CenterText, t => shown = t);
         Go(0.1f, true);
         Tap(level.Proceed);
         Host.Run(4f);
@@ -187,7 +187,7 @@ public class TutorialTowerInteractableTests : GameTest
         Interactable it = new Interactable[] { level.Terminal, MakeValve(), Chamber(), level.Proceed }[which];
         Count(22);
         Count(GlobalMessages.WaterPoweredOff);
-        MessageKit<string>.addObserver(15, t => n++);
+        MessageKit<string>.addObserver(Events.CenterText, t => n++);
         Go();
         if (which == 3) { Tap(level.Terminal); n = 0; }
         Tap(it);

@@ -24,7 +24,7 @@ public class UpgradesAndEnergyTests : GameTest
         root.SetActive(true);
         Host.Step();
         (h, ups) = (level?.Handler, Object.FindObjectOfType<UpgradesManager>());
-        MessageKit<string>.addObserver(15, texts.Add);
+        MessageKit<string>.addObserver(Events.CenterText, texts.Add);
     }
 
     static GameObject F(Component c, string n) => Kids(c).First(g => g.name == n);
