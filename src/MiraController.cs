@@ -327,7 +327,6 @@ public class MiraController : MonsterController
         agent.SetDestination(chargeTargetPosition);
         yield return null; //wait to get a new path
 
-        float debug_time = Time.time;
         while (true)
 		{
 			// There is no timeout. The charge ends only when the agent gets close enough to its

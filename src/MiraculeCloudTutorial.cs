@@ -6,10 +6,6 @@ public class MiraculeCloudTutorial : MonoBehaviour
     vp_FPPlayerDamageHandler playerDamageHandler;
     Coroutine doDmgCoroutine;
 
-    public MiraculeCloudTutorial()
-    {
-    }
-
     void Start()
     {
         playerDamageHandler = PlayerManager.Instance.Player.GetComponent<vp_FPPlayerDamageHandler>();

@@ -7,11 +7,6 @@ public class TransmissionTower : MonoBehaviour
     private int currentlyDestroyedGenerators;
     private int generatorsToDestroy = 3;
 
-    public TransmissionTower()
-    {
-
-    }
-
     void Awake()
     {
         MessageKit.addObserver(PlayerMessages.TransmissionGeneratorDestroyed, GeneratorDestroyed);

@@ -17,11 +17,6 @@ public class TutorialProceed : Interactable
     [SerializeField]
     GameObject cogUnlocked;
 
-    public TutorialProceed()
-    {
-
-    }
-
     /// <summary>
     /// The observer is registered in Awake and removed on the first message 22. This means
     /// TerminalHacked runs at most once.

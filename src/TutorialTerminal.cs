@@ -8,11 +8,6 @@ public class TutorialTerminal : Interactable
     [SerializeField]
     GameObject icon;
 
-    public TutorialTerminal()
-    {
-
-    }
-
     void Start()
     {
         coll = GetComponent<Collider>();

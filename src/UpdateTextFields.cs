@@ -27,11 +27,6 @@ public class UpdateTextFields : MonoBehaviour
     [SerializeField]
     private Sprite hackerIcon;
 
-    public UpdateTextFields()
-    {
-
-    }
-
     /// <summary>
     /// The icon is chosen by an exact label match. These strings must equal the labels built in
     /// UpgradesManager, otherwise the row keeps its existing sprite.

@@ -48,10 +48,6 @@ public class UpgradesManager : CustomSingleton<UpgradesManager>
 
     private string scene;
 
-    public UpgradesManager()
-    {
-    }
-
     void Start()
     {
         // The scene name must equal "Menu" exactly for menu mode.
