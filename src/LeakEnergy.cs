@@ -14,10 +14,10 @@ public class LeakEnergy : MonoBehaviour
     private void Start()
     {
         player = CustomSingleton<PlayerManager>.Instance.playerHandler;
-        StartCoroutine(LeakingkEnergy());
+        StartCoroutine(LeakingEnergy());
     }
 
-    private IEnumerator LeakingkEnergy()
+    private IEnumerator LeakingEnergy()
     {
         while (true)
         {

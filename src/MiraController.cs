@@ -61,7 +61,7 @@ public class MiraController : MonsterController
     private PlaySoundResult miraAttackSound;
     private bool wasPlayerHit;
     private Vector3 farAwayPosition;
-    private float sqrMagniture;
+    private float sqrMagnitude;
     private RaycastHit hit;
     private Vector3 dirVector;
 
@@ -259,10 +259,10 @@ public class MiraController : MonsterController
             {
                 positionCandidate = miraNodes[Random.Range(0, miraNodes.Length)].transform;
 
-                sqrMagniture = Vector3.SqrMagnitude(player.position - positionCandidate.position);
-                if (sqrMagniture > 35)
+                sqrMagnitude = Vector3.SqrMagnitude(player.position - positionCandidate.position);
+                if (sqrMagnitude > 35)
                     continue;
-                if (sqrMagniture < 2)
+                if (sqrMagnitude < 2)
                     continue;
 
                 if (RaycastPlayer(positionCandidate.position))

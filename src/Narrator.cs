@@ -26,7 +26,7 @@ public static class Narrator
 	public static readonly string[] JARVIS_LOCKDOWN= new string[]{"LockdownStarted","Rising MIRA-cule saturation level detected.\nLeaking MIRA-cule swarms are causing facility lockdown.\nNeutralize leaks to continue." , "jarvis", "0.1"};
 	public static readonly string[] JARVIS_LOCKDOWN_ABORTED= new string[]{"LockdownAborted","MIRA-cule deployment disrupted, saturation level decreasing.\nLockdown aborted." , "jarvis", "0.1"};
 	public static readonly string[] JARVIS_LOCATE_TRANSMISSION= new string[]{"JarvisLocateTransmission","Locate MIRA-cule satellite control bay." , "jarvis", "0.1"};
-	public static readonly string[] JARVIS_BIOLOGICIAL_ENTITIES= new string[]{"JarvisBiologicialEntities","Biological entities have been identified in your vicinity.\nUnable to verify life signs.\nCaution advised." , "jarvis", "0.1"};
+	public static readonly string[] JARVIS_BIOLOGICAL_ENTITIES= new string[]{"JarvisBiologicialEntities","Biological entities have been identified in your vicinity.\nUnable to verify life signs.\nCaution advised." , "jarvis", "0.1"};
 	public static readonly string[] JARVIS_SATURATION_INCREASED= new string[]{"SaturationIncreased","MIRA-cule saturation level increased." , "jarvis", "0.1"};
 	public static readonly string[] JARVIS_NOT_ENOUGH_ENERGY= new string[]{"NotEnoughEnergy","Not enough energy."	, "jarvis", "0.1"};
 	/// <summary>

@@ -4,5 +4,5 @@
 public static class PlayerMessages
 {
     public const int TransmissionGeneratorDestroyed = 8;
-    public const int TurretDestoyed = 49;
+    public const int TurretDestroyed = 49;
 }

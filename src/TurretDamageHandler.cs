@@ -49,6 +49,6 @@ public class TurretDamageHandler : vp_DamageHandler
         // twice in stats.
         coll.enabled = false;
 
-        MessageKit.post(PlayerMessages.TurretDestoyed);
+        MessageKit.post(PlayerMessages.TurretDestroyed);
     }
 }

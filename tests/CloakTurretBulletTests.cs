@@ -158,7 +158,7 @@ public class CloakTurretBulletTests : GameTest
     {
         int posts = 0;
         Start(Turret);
-        MessageKit.addObserver(PlayerMessages.TurretDestoyed, () => posts++);
+        MessageKit.addObserver(PlayerMessages.TurretDestroyed, () => posts++);
         float e = Energy;
         Trigger(range, level.Handler);
         Assert.Equal(e - 0.1f, Energy, 4);
